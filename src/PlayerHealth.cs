@@ -22,7 +22,6 @@ public class PlayerHealth : MonoBehaviour
 	CharacterController cc;
 	public FirstPersonController FPC;
 	GameObject player;
-	EnemyAttack enemyAttack;
 	Vector3 Spawnpoint = new Vector3(0, 1, 0);
 	Explosion explosion;
 	public bool isDead;                                            // Whether the player is dead.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
-using UnityStandardAssets.ImageEffects;
 using UnityStandardAssets.Utility;
 using Random = UnityEngine.Random;
 using TMPro;

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Door:MonoBehaviour{
+	protected bool isChild;
+	protected virtual void Awake(){
+	}
+}
