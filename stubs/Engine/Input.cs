@@ -98,6 +98,8 @@ namespace UnityEngine
                 case "Fire2": return new[] { KeyCode.Mouse1, KeyCode.LeftAlt };
                 case "Fire3": return new[] { KeyCode.Mouse2, KeyCode.LeftShift };
                 case "Jump": return new[] { KeyCode.Space };
+                case "Horizontal": return new[] { KeyCode.A, KeyCode.D, KeyCode.LeftArrow, KeyCode.RightArrow };
+                case "Vertical": return new[] { KeyCode.W, KeyCode.S, KeyCode.UpArrow, KeyCode.DownArrow };
                 case "Submit": return new[] { KeyCode.Return };
                 case "Cancel": return new[] { KeyCode.Escape };
                 default: throw new ArgumentException("Input Button " + name + " is not setup.");

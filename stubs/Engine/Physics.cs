@@ -88,17 +88,20 @@ namespace UnityEngine
             float bottom = pos.y + (bounds.min.y - start.y);
             if (bottom <= 0f && motion.y <= 0f) { pos.y -= bottom; flags |= CollisionFlags.Below; }
             transform.position = pos;
-            collisionFlags = flags;
             isGrounded = (flags & CollisionFlags.Below) != 0;
             velocity = Time.deltaTime > 0 ? (pos - start) / Time.deltaTime : Vector3.zero;
             var me = bounds;
             foreach (var c in Physics.Colliders())
                 if (c != this && !c.isTrigger && c.gameObject != gameObject && c.bounds.Intersects(me))
+                {
+                    flags |= c.bounds.max.y <= me.min.y + skinWidth ? CollisionFlags.Below : CollisionFlags.Sides;
                     Engine.Message(gameObject, "OnControllerColliderHit", new ControllerColliderHit
                     {
                         controller = this, collider = c, point = c.ClosestPoint(pos), normal = (pos - c.bounds.center).normalized,
                         moveDirection = motion.normalized, moveLength = motion.magnitude
                     });
+                }
+            collisionFlags = flags;
             return flags;
         }
         public bool SimpleMove(Vector3 speed) { Move((speed + Physics.gravity) * Time.deltaTime); return isGrounded; }
