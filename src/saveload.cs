@@ -252,11 +252,11 @@ public class saveload : MonoBehaviour
                 var gameName = savedGame.Name;
                 if (loadButton != null)
                 {
-                    loadButton.GetComponentInChildren<TextMeshProUGUI>().text = gameName;
+                    loadButton.GetComponentInChildren<TextMeshProUGUI>(true).text = gameName;
                 }
                 if (saveButton != null)
                 {
-                    saveButton.GetComponentInChildren<TextMeshProUGUI>().text = gameName;
+                    saveButton.GetComponentInChildren<TextMeshProUGUI>(true).text = gameName;
                 }
             }
             else
@@ -266,11 +266,11 @@ public class saveload : MonoBehaviour
                 const string autoSaveText = "AUTOSAVE";
                 if (loadButton != null)
                 {
-                    loadButton.GetComponentInChildren<TextMeshProUGUI>().text = i == 0 ? autoSaveText : loadText + i;
+                    loadButton.GetComponentInChildren<TextMeshProUGUI>(true).text = i == 0 ? autoSaveText : loadText + i;
                 }
                 if (saveButton != null)
                 {
-                    saveButton.GetComponentInChildren<TextMeshProUGUI>().text = i == 0 ? autoSaveText : saveText + i;
+                    saveButton.GetComponentInChildren<TextMeshProUGUI>(true).text = i == 0 ? autoSaveText : saveText + i;
                 }
             }
         }
