@@ -26,14 +26,14 @@ public class SavesTests
         + "{'type':'saveload','LoadButtons':" + List("Load") + ",'SaveButtons':[null,null,null,null,null]},{'type':'CheckPointsManager'},{'type':'WeaponSaveManager'}]},"
         + "{'name':'Menu','children':[" + Menu("Load") + "]}]}");
 
-    // Scene1: a level with the player, its weapons, two checkpoints, a closed pause menu, pickups and hazards.
+    // Scene1: a level: player, weapons, checkpoints, closed pause menu, pickups, hazards.
     static readonly string Scene1 = J("{'objects':[{'name':'Manager','tag':'Manager','components':[{'type':'InputManager','menu':'Menu','FPC':'Player','HUD':'HUD'," + Fields() + "},"
         + "{'type':'saveload','Player':'Player','LoadButtons':" + List("Load") + ",'SaveButtons':" + List("Save") + "},"
         + "{'type':'CheckPointsManager','CheckPoints':['CP0','CP1'],'FPC':'Player','s1':'Story'},{'type':'WeaponSaveManager','PS2':'Player/Gun2/PS2','PS3':'Player/Gun3/PS3'}]},"
         + "{'name':'Menu','active':false,'children':[" + Menu("Load", "Save") + "]},"
         + "{'name':'HUD','children':[{'name':'HP','components':[{'type':'RectTransform'},{'type':'hpmasking','mask':'HUD/HP'}]},{'name':'Damage','components':[{'type':'Image'}]},{'name':'Overlay'}]},"
         + "{'name':'Player','tag':'Player','position':[0,1,0],'components':[{'type':'CharacterController'},{'type':'AudioSource'},{'type':'FirstPersonController','m_Camera':'Player/Cam','m_AudioSource':'Player'},"
-        + "{'type':'PlayerHealth','healthHud':'HUD/HP','damageImage':'HUD/Damage','healthoverlay':'HUD/Overlay','maincamera':'Player/Cam','deathcamera':'Player/DeathCam','playerAudio':'Player','hurtClip':'hurt','deathClip':'death','FPC':'Player'}],"
+        + "{'type':'PlayerHealth','healthHud':'HUD/HP','damageImage':'HUD/Damage','healthoverlay':'HUD/Overlay','maincamera':'Player/Cam','deathcamera':'Player/DeathCam','playerAudio':'Player','deathClip':'death','FPC':'Player'}],"
         + "'children':[{'name':'Cam','components':[{'type':'Camera'}]},{'name':'DeathCam','components':[{'type':'Camera'}]},"
         + "{'name':'Gun2','children':[{'name':'PS2','active':false,'components':[{'type':'PlayerShooting2'}]}]},{'name':'Gun3','active':false,'children':[{'name':'PS3','active':false,'components':[{'type':'PlayerShooting3'}]}]}]},"
         + "{'name':'CP0','position':[0,1,-50],'components':[{'type':'BoxCollider','isTrigger':true},{'type':'checkpoint'}]},"
@@ -51,7 +51,7 @@ public class SavesTests
         + "{'name':'Blast','position':[150,1,0],'components':[{'type':'BoxCollider','isTrigger':true},{'type':'explosiondamageplayer'}]},"
         + "{'name':'Wall','position':[160,1,0],'components':[{'type':'BoxCollider','isTrigger':true},{'type':'lightningwallplayerdie'}]},"
         + "{'name':'Lava','position':[170,1,0],'components':[{'type':'BoxCollider','isTrigger':true},{'type':'s2playerdiereload','sl':'Manager'}]},"
-        + "{'name':'Body','position':[170,1,30],'components':[{'type':'BoxCollider'},{'type':'Rigidbody','useGravity':false}]}],"
+        + "{'name':'Body','position':[170,1,30],'components':[{'type':'BoxCollider'},{'type':'Rigidbody'}]}],"
         + "'prefabs':[{'name':'Fx'}]}");
 
     static Game NewGame()
@@ -63,7 +63,7 @@ public class SavesTests
     static string Label(string button) { return global::Player.Script.Object(button + "/Label").GetComponent<TextMeshProUGUI>().text; }
     static GameObject Player() { return GameObject.Find("Player"); }
     static PlayerHealth Health() { return Player().GetComponent<PlayerHealth>(); }
-    static string File(Game g) { return Path.Combine(g.Data, "saveGames.gd"); }
+    static string SaveFile(Game g) { return Path.Combine(g.Data, "saveGames.gd"); }
 
     [Fact]
     public void J8_CheckpointAutosavesTheWeaponsAndLabelsTheSlot()
@@ -77,7 +77,7 @@ public class SavesTests
         Assert.Equal(1, autosave.Info.Identifier);
         Assert.Equal(new[] { "2:40:7:True", "3:0:0:False" }, autosave.Weapons.Select(w => w.Identifier + ":" + w.Ammo + ":" + w.Clip + ":" + w.IsEnabled));
         Assert.Equal(autosave.Name, Label("Menu/Load0"));
-        Assert.True(System.IO.File.Exists(File(game)));
+        Assert.True(System.IO.File.Exists(SaveFile(game)));
     }
 
     [Fact]
@@ -183,7 +183,7 @@ public class SavesTests
     public void AForeignTypeInTheSaveFileIsRejected()
     {
         var game = NewGame();
-        using (var f = System.IO.File.Create(File(game)))
+        using (var f = System.IO.File.Create(SaveFile(game)))
             new BinaryFormatter().Serialize(f, new Hashtable { { 0, "x" } });
         var log = game.Play("frames 1");
         Assert.Contains("Unexpected type in save file: System.Collections.Hashtable", log);
