@@ -81,7 +81,8 @@ namespace UnityEngine.SceneManagement
             Engine.SceneStarted();
             var roots = SceneFile.Load(files[index]);
             foreach (var g in roots) if (g && g.activeSelf) Engine.Activate(g);
-            sceneLoaded?.Invoke(active, LoadSceneMode.Single);
+            try { sceneLoaded?.Invoke(active, LoadSceneMode.Single); }
+            catch (Exception e) { Engine.LogException(e); }
         }
     }
 
