@@ -19,9 +19,7 @@ public class EnemyManager : MonoBehaviour
         // Find reference to the player's health.
         playerHealth = player.GetComponent<PlayerHealth>();
 
-        // Start calling the Spawn function repeatedly, every spawnTime seconds.
         SpawnsLeft = SpawnCount;
-        BeginSpawn();
     }
 
     private void OnDisable()
