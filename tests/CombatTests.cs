@@ -81,14 +81,14 @@ public class CombatTests
         InputManager.Fire = KeyCode.Mouse0;
         var game = Scene("""
             { "name": "Gun", "position": [0,1,0], "components": [ { "type": "AudioSource" }, { "type": "Animator" }, { "type": "Light" }, { "type": "PlayerShooting1", "projectile": "bullet", "speed": 100 } ] },
-            { "name": "Zombie", "position": [0,1,3], "rotation": [0,180,0], {{E}} { "type": "EnemyHealth", "currentHealth": 500, "enemy": "Zombie" } ] }
+            { "name": "Zombie", "position": [0,1,2], "rotation": [0,180,0], {{E}} { "type": "EnemyHealth", "currentHealth": 500, "enemy": "Zombie" } ] }
             """.Replace("{{E}}", Enemy), """{ "name": "bullet", "components": [ { "type": "Rigidbody", "useGravity": false }, { "type": "SphereCollider", "radius": 0.1 } ] }""");
         var log = game.Play("press Mouse0\nframes 3");
         Assert.Equal(300, Health("Zombie").currentHealth);
         Assert.Contains("Animator Zombie: trigger Gethit", log);
         game.Then("wait 1");
         var zombie = GameObject.Find("Zombie");
-        Assert.InRange(zombie.transform.position.z, 4.5f, 5.2f);
+        Assert.InRange(zombie.transform.position.z, 3.5f, 4.2f);
         Assert.True(zombie.GetComponent<Rigidbody>().isKinematic);
     }
 

@@ -182,8 +182,10 @@ namespace UnityEngine
             if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) velocity.z = 0;
         }
 
+        internal Vector3 moved;
         internal void Step(float dt)
         {
+            moved = Vector3.zero;
             if (isKinematic) return;
             if (useGravity) velocity += Physics.gravity * dt;
             if (drag > 0) velocity *= Math.Max(0f, 1f - drag * dt);
@@ -195,6 +197,7 @@ namespace UnityEngine
                 float bottom = pos.y + (col.bounds.min.y - transform.position.y);
                 if (bottom < 0f) { pos.y -= bottom; if (velocity.y < 0) velocity.y = 0; }
             }
+            moved = pos - transform.position;
             transform.position = pos;
         }
     }
@@ -266,7 +269,7 @@ namespace UnityEngine
                     if (ra != null && ra == rb) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (!trigger && !(ra && !ra.isKinematic) && !(rb && !rb.isKinematic)) continue;
-                    if (!a.bounds.Intersects(b.bounds)) continue;
+                    if (!Touch(a, b)) continue;
                     var pair = a.id < b.id ? (a, b) : (b, a);
                     now.Add(pair);
                     bool fresh = !touching.Contains(pair);
@@ -278,6 +281,24 @@ namespace UnityEngine
                     && pair.Item1.gameObject.activeInHierarchy && pair.Item2.gameObject.activeInHierarchy)
                     Both(pair.Item1, pair.Item2, "OnTriggerExit");
             touching = now;
+        }
+
+        /// <summary>Whether the boxes overlap at some time in this step, as each body moved by its velocity (so fast bodies don't pass through).</summary>
+        static bool Touch(Collider a, Collider b)
+        {
+            Bounds ba = a.bounds, bb = b.bounds;
+            var move = (a.attachedRigidbody ? a.attachedRigidbody.moved : Vector3.zero) - (b.attachedRigidbody ? b.attachedRigidbody.moved : Vector3.zero);
+            var end = ba.center - bb.center;
+            float t0 = 0f, t1 = 1f;
+            for (int i = 0; i < 3; i++)
+            {
+                float ext = ba.extents[i] + bb.extents[i], start = end[i] - move[i];
+                if (Math.Abs(move[i]) < 1e-6f) { if (Math.Abs(end[i]) >= ext) return false; continue; }
+                float u = (-ext - start) / move[i], v = (ext - start) / move[i];
+                t0 = Math.Max(t0, Math.Min(u, v)); t1 = Math.Min(t1, Math.Max(u, v));
+                if (t0 >= t1) return false;
+            }
+            return true;
         }
 
         static void Both(Collider a, Collider b, string message)
