@@ -158,4 +158,22 @@ public class CombatTests
         Assert.Equal(6, Count(game.Then("wait 1"), "trigger Shoot"));
         Assert.Equal(7, Count(game.Then("wait 0.85"), "trigger Shoot"));
     }
+    [Fact]
+    public void BirdsHurtThePlayerWithAnEggAndARocket()
+    {
+        var game = Scene("""
+            { "name": "Bird", "position": [5,6,0], "components": [ { "type": "Animator" }, { "type": "EnemyHealth", "currentHealth": 100, "enemy": "Bird", "isbird": true, "Egg": "Egg", "eggpoint": "Bird" } ] },
+            { "name": "Bird3", "position": [0.5,0.25,-5], "components": [ { "type": "Animator" }, { "type": "EnemyHealth", "currentHealth": 100, "enemy": "Bird3", "isbird3": true, "rocket": "Rocket", "rocketpoint": "Bird3", "ProjectileSpeed": 10 } ] }
+            """, """
+            { "name": "Egg", "components": [ { "type": "Rigidbody", "isKinematic": true }, { "type": "SphereCollider", "isTrigger": true, "radius": 0.2 }, { "type": "eggthrowpop", "eggpop": "Splat", "eggthrow": "Egg" } ] },
+            { "name": "Rocket", "components": [ { "type": "Rigidbody", "useGravity": false }, { "type": "SphereCollider", "isTrigger": true, "radius": 0.3 }, { "type": "rocket", "explosion": "Boom" } ] },
+            { "name": "Splat" }, { "name": "Boom" }
+            """);
+        var log = game.Play("wait 0.3");
+        Assert.Contains("Instantiated Splat(Clone)", log);
+        Assert.Equal(985, GameObject.Find("Player").GetComponent<PlayerHealth>().currentHealth);
+        log = game.Then("wait 0.5");
+        Assert.Contains("Instantiated Boom(Clone)", log);
+        Assert.Equal(910, GameObject.Find("Player").GetComponent<PlayerHealth>().currentHealth);
+    }
 }
