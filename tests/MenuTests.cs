@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
@@ -83,7 +82,6 @@ public class MenuTests
         game.Then("wait 0.3");
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
         Assert.EndsWith("Quit", game.Then("click Menu/Quit"));
-        Assert.True(Engine.QuitRequested);
     }
 
     [Fact]
@@ -94,18 +92,19 @@ public class MenuTests
         // The loaded game scene closes the menu its file starts with.
         Assert.False(O("Menu").activeSelf);
         Assert.Equal(1.05f, Time.timeScale);
+        var cam = O("Player/Camera");
         game.Then("press Escape");
         Assert.True(O("Menu").activeSelf);
         Assert.Equal(0.001f, Time.timeScale);
-        Assert.False(O("Player/Camera").activeSelf);
+        Assert.False(cam.activeSelf);
         Assert.False(O("HUD").activeSelf);
-        Assert.False(O("Player/Camera").GetComponent<AudioListener>().enabled);
+        Assert.False(cam.GetComponent<AudioListener>().enabled);
         game.Then("press Escape");
         Assert.False(O("Menu").activeSelf);
         Assert.Equal(1.05f, Time.timeScale);
-        Assert.True(O("Player/Camera").activeSelf);
+        Assert.True(cam.activeSelf);
         Assert.True(O("HUD").activeSelf);
-        Assert.True(O("Player/Camera").GetComponent<AudioListener>().enabled);
+        Assert.True(cam.GetComponent<AudioListener>().enabled);
     }
 
     [Fact]

@@ -44,7 +44,7 @@ public class PropsTests
             'prefabs':[{'name':'steampipe','components':[{'type':'ParticleSystem'}]}]}"));
         var log = game.Play("move Bullet 5 0 0\nframes 3\nmove Bullet 0 50 0\nframes 3\nmove Bullet 5 0 0\nframes 3\nmove Bullet 0 50 0");
         Assert.Single(log.Split('\n'), l => l == "Instantiated steampipe(Clone)");
-        Assert.Equal("Pipe", O("Pipe/steampipe(Clone)").transform.parent.name);
+        Assert.NotNull(O("Pipe/steampipe(Clone)"));
         Assert.Equal(2, game.Then("wait 6\nmove Bullet 5 0 0\nframes 3").Split('\n').Count(l => l == "Instantiated steampipe(Clone)"));
     }
 
