@@ -449,12 +449,16 @@ namespace UnityEngine.StandIn
             RunInvokes();
             Each("LateUpdate");
             foreach (var cam in FindObjectsOfType(typeof(Camera)).Cast<Camera>().Where(c => c.isActiveAndEnabled))
+            {
+                RenderTexture.active = cam.targetTexture;
                 foreach (var mb in cam.GetComponents<MonoBehaviour>().Where(m => m.isActiveAndEnabled))
                 {
                     Call(mb, "OnPreRender");
                     var m = FindMethod(mb.GetType(), "OnRenderImage", 2);
-                    if (m != null) try { m.Invoke(mb, new object[] { cam.renderTarget, null }); } catch (TargetInvocationException e) { LogException(e.InnerException); }
+                    if (m != null) try { m.Invoke(mb, new object[] { cam.renderTarget, cam.targetTexture }); } catch (TargetInvocationException e) { LogException(e.InnerException); }
                 }
+                RenderTexture.active = null;
+            }
             UI.Graphic.Tick();
             Each("OnGUI");
             RunRoutines(true);

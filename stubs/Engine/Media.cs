@@ -69,11 +69,13 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
-        public int renderQueue = -1;
+        int queue = -1;
+        /// <summary>The material's own queue, or its shader's (Geometry, 2000) while that is -1.</summary>
+        public int renderQueue { get { return queue < 0 ? 2000 : queue; } set { queue = value; } }
         public Shader shader;
         Dictionary<string, object> props = new Dictionary<string, object>();
         public Material() { }
-        public Material(Material source) { name = source.name; color = source.color; renderQueue = source.renderQueue; shader = source.shader; }
+        public Material(Material source) { name = source.name; color = source.color; queue = source.queue; shader = source.shader; }
         public Material(Shader shader) { this.shader = shader; }
         public void SetFloat(string name, float value) { props[name] = value; }
         public float GetFloat(string name) { object v; return props.TryGetValue(name, out v) ? (float)v : 0f; }
