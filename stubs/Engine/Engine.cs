@@ -43,7 +43,7 @@ namespace UnityEngine.StandIn
         /// <summary>Clears every object and all engine state, for a fresh start in the same process.</summary>
         public static void Reset()
         {
-            foreach (var g in objects.ToList()) g.destroyed = true;
+            foreach (var g in objects.ToList()) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects.Clear(); behaviours.Clear(); pendingStart.Clear(); routines.Clear(); invokes.Clear(); destroys.Clear();
             fixedAccum = 0; levelLoadTime = 0; frame = 0; QuitRequested = false; Lines.Clear();
             Time.time = Time.unscaledTime = Time.fixedTime = 0; Time.frameCount = 0; Time.scale = 1f;
