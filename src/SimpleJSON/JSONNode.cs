@@ -83,11 +83,8 @@ namespace SimpleJSON {
     /// </summary>
     internal class JSONParser {
 
-        private const int MaxDepth = 512;
-
         private readonly string m_Text;
         private int m_Pos;
-        private int m_Depth;
 
         public JSONParser(string aText) {
             m_Text = aText;
@@ -137,9 +134,6 @@ namespace SimpleJSON {
 
         private JSONNode ParseValue() {
             SkipWhitespace();
-            if (m_Depth > MaxDepth) {
-                throw Error("nesting deeper than " + MaxDepth);
-            }
             char c = m_Pos < m_Text.Length ? m_Text[m_Pos] : '\0';
             switch (c) {
                 case '{': return ParseObject();
@@ -158,7 +152,6 @@ namespace SimpleJSON {
         private JSONObject ParseObject() {
             JSONObject obj = new JSONObject();
             m_Pos++;
-            m_Depth++;
             SkipWhitespace();
             if (!Accept('}')) {
                 do {
@@ -173,14 +166,12 @@ namespace SimpleJSON {
                 } while (Accept(','));
                 Expect('}');
             }
-            m_Depth--;
             return obj;
         }
 
         private JSONArray ParseArray() {
             JSONArray array = new JSONArray();
             m_Pos++;
-            m_Depth++;
             SkipWhitespace();
             if (!Accept(']')) {
                 do {
@@ -189,7 +180,6 @@ namespace SimpleJSON {
                 } while (Accept(','));
                 Expect(']');
             }
-            m_Depth--;
             return array;
         }
 
