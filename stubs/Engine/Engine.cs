@@ -312,7 +312,7 @@ namespace UnityEngine.StandIn
                 if (d.Value <= Time.time) { destroys.Remove(d); if (d.Key) DestroyNow(d.Key); }
         }
 
-        internal static void DestroyNow(Object obj)
+        internal static void DestroyNow(Object obj, bool log = true)
         {
             if (obj is GameObject g)
             {
@@ -325,7 +325,7 @@ namespace UnityEngine.StandIn
                 g.transform.parentValue = null;
                 foreach (var t in all)
                 {
-                    if (!g.isPrefab) Log("Destroyed " + t.gameObject.name);
+                    if (log && !g.isPrefab) Log("Destroyed " + t.gameObject.name);
                     foreach (var c in t.gameObject.components) c.destroyed = true;
                     t.gameObject.destroyed = true;
                     objects.Remove(t.gameObject);

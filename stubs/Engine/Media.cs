@@ -35,7 +35,7 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { floats[name] = value; }
         public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0f; }
         public void SetBool(string name, bool value) { floats[name] = value ? 1 : 0; }
-        public void Play(string stateName) { state = stateName; Engine.Log("Animator " + name + ": play " + stateName); }
+        public void Play(string stateName) { if (state != stateName) Engine.Log("Animator " + name + ": play " + stateName); state = stateName; }
         public void Stop() { state = null; Engine.Log("Animator " + name + ": stop"); }
     }
 

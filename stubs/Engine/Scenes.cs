@@ -75,7 +75,7 @@ namespace UnityEngine.SceneManagement
         internal static void Load(int index)
         {
             foreach (var g in Engine.objects.Where(o => o.transform.parent == null && o.sceneValue.handleValue != -1).ToList())
-                if (g) Engine.DestroyNow(g);
+                if (g) Engine.DestroyNow(g, false);
             active = new Scene { handleValue = nextHandle++, index = index, nameValue = Path.GetFileNameWithoutExtension(files[index]) };
             Engine.Log("Loading scene " + active.name + " (" + index + ")");
             Engine.SceneStarted();
