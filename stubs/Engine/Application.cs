@@ -28,9 +28,6 @@ namespace UnityEngine
             }
             internal set { path = value; }
         }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
-        public static bool isEditor { get { return false; } }
-        public static int targetFrameRate { get; set; } = -1;
         public static void Quit() { Engine.Log("Quit"); Engine.QuitRequested = true; }
     }
 
@@ -54,15 +51,8 @@ namespace UnityEngine
         static void Set(string key, object value) { Values[key] = JsonSerializer.SerializeToElement(value); Save(); }
         public static void Save() { File.WriteAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"), JsonSerializer.Serialize(Values)); }
         public static void SetString(string key, string value) { Set(key, value); }
-        public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { JsonElement v; return Values.TryGetValue(key, out v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue; }
-        public static int GetInt(string key, int defaultValue = 0) { JsonElement v; return Values.TryGetValue(key, out v) && v.ValueKind == JsonValueKind.Number ? (int)v.GetDouble() : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { JsonElement v; return Values.TryGetValue(key, out v) && v.ValueKind == JsonValueKind.Number ? (float)v.GetDouble() : defaultValue; }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         internal static void Reset() { values = null; }
     }
 
@@ -82,7 +72,6 @@ namespace UnityEngine
             var f = Directory.GetFiles(dir, Path.GetFileName(path) + ".*").OrderBy(x => x).FirstOrDefault();
             return f == null ? null : new TextAsset(File.ReadAllText(f)) { name = Path.GetFileName(path) };
         }
-        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
     }
 
     public struct LayerMask
@@ -106,7 +95,6 @@ namespace UnityEngine
             }
         }
         public static int NameToLayer(string layerName) { return Array.IndexOf(Names, layerName); }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < Names.Length ? Names[layer] : ""; }
         public static int GetMask(params string[] layerNames) { int m = 0; foreach (var n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
     }
 

@@ -21,7 +21,6 @@ namespace UnityEngine.StandIn
         static List<Inv> invokes = new List<Inv>();
         static List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
         static float fixedAccum;
-        internal static float levelLoadTime;
         static int frame;
         public static bool QuitRequested;
         public static TextWriter Output = Console.Out;
@@ -33,8 +32,8 @@ namespace UnityEngine.StandIn
             internal IEnumerator root;
             internal string method;
             internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
-            internal bool stopped, done, endOfFrame;
-            internal float waitUntil = float.MinValue, waitUntilRealtime = float.MinValue;
+            internal bool stopped, done;
+            internal float waitUntil = float.MinValue;
             internal int resumeFrame;
             internal Func<bool> waitFor;
         }
@@ -45,7 +44,7 @@ namespace UnityEngine.StandIn
         {
             foreach (var g in objects.ToList()) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects.Clear(); behaviours.Clear(); pendingStart.Clear(); routines.Clear(); invokes.Clear(); destroys.Clear();
-            fixedAccum = 0; levelLoadTime = 0; frame = 0; QuitRequested = false; Lines.Clear();
+            fixedAccum = 0; frame = 0; QuitRequested = false; Lines.Clear();
             Time.time = Time.unscaledTime = Time.fixedTime = 0; Time.frameCount = 0; Time.scale = 1f;
             Input.Reset();
             Application.persistentDataPath = null;
@@ -132,12 +131,6 @@ namespace UnityEngine.StandIn
         internal static void LogException(Exception e)
         {
             Log("Exception: " + e.GetType().Name + ": " + e.Message + " " + (e.StackTrace ?? "").Split('\n').FirstOrDefault()?.Trim());
-        }
-
-        internal static void SendMessage(GameObject g, string method, object value, bool hasValue)
-        {
-            foreach (var mb in g.components.OfType<MonoBehaviour>().ToList())
-                if (mb) CallWith(mb, method, value, hasValue ? 1 : 0);
         }
 
         /// <summary>Sends a physics message (OnTriggerEnter and the like) to the scripts of an active object; as in Unity, disabled scripts get it too.</summary>
@@ -242,7 +235,7 @@ namespace UnityEngine.StandIn
 
         static void Advance(Routine r)
         {
-            r.waitFor = null; r.endOfFrame = false;
+            r.waitFor = null;
             while (r.stack.Count > 0)
             {
                 if (r.stopped || !r.owner) { r.done = true; return; }
@@ -254,8 +247,6 @@ namespace UnityEngine.StandIn
                 var cur = top.Current;
                 r.resumeFrame = frame + 1;
                 if (cur is WaitForSeconds ws) r.waitUntil = Time.time + ws.seconds;
-                else if (cur is WaitForSecondsRealtime wr) r.waitUntilRealtime = Time.unscaledTime + wr.seconds;
-                else if (cur is WaitForEndOfFrame) r.endOfFrame = true;
                 else if (cur is Coroutine c) { var inner = c.routine; r.waitFor = () => inner.done || inner.stopped; }
                 else if (cur is AsyncOperation ao) r.waitFor = () => ao.isDone;
                 else if (cur is IEnumerator ie) { r.stack.Push(ie); continue; }
@@ -264,16 +255,14 @@ namespace UnityEngine.StandIn
             r.done = true;
         }
 
-        static void RunRoutines(bool endOfFrame)
+        static void RunRoutines()
         {
             foreach (var r in routines.ToList())
             {
                 if (r.done || r.stopped || !r.owner) { r.done = true; routines.Remove(r); r.owner?.routines.Remove(r); continue; }
-                if (r.endOfFrame != endOfFrame) continue;
-                if (!endOfFrame && frame < r.resumeFrame) continue;
-                if (Time.time < r.waitUntil || Time.unscaledTime < r.waitUntilRealtime) continue;
+                if (frame < r.resumeFrame || Time.time < r.waitUntil) continue;
                 if (r.waitFor != null && !r.waitFor()) continue;
-                r.waitUntil = r.waitUntilRealtime = float.MinValue;
+                r.waitUntil = float.MinValue;
                 Advance(r);
             }
         }
@@ -285,10 +274,6 @@ namespace UnityEngine.StandIn
         internal static void CancelInvoke(MonoBehaviour mb, string method)
         {
             foreach (var i in invokes.Where(i => i.mb == mb && (method == null || i.method == method))) i.cancelled = true;
-        }
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return invokes.Any(i => !i.cancelled && i.mb == mb && (method == null || i.method == method));
         }
         static void RunInvokes()
         {
@@ -445,7 +430,7 @@ namespace UnityEngine.StandIn
                 RunStarts();
             }
             Each("Update");
-            RunRoutines(false);
+            RunRoutines();
             RunInvokes();
             Each("LateUpdate");
             foreach (var cam in FindObjectsOfType(typeof(Camera)).Cast<Camera>().Where(c => c.isActiveAndEnabled))
@@ -461,7 +446,6 @@ namespace UnityEngine.StandIn
             }
             UI.Graphic.Tick();
             Each("OnGUI");
-            RunRoutines(true);
             RunDestroys();
             Input.EndFrame();
             SceneManager.ApplyPending();
@@ -470,6 +454,5 @@ namespace UnityEngine.StandIn
         public static void Run(float seconds) { for (int i = (int)Math.Round(seconds / FrameTime); i > 0 && !QuitRequested; i--) Step(); }
         public static void Frames(int n) { for (; n > 0 && !QuitRequested; n--) Step(); }
 
-        internal static void SceneStarted() { levelLoadTime = Time.time; }
     }
 }

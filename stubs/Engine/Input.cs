@@ -39,7 +39,6 @@ namespace UnityEngine
         static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         static HashSet<KeyCode> releaseAtEnd = new HashSet<KeyCode>();
         static Dictionary<string, float> axes = new Dictionary<string, float>();
-        public static Vector3 mousePosition { get; set; }
 
         internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); releaseAtEnd.Clear(); axes.Clear(); }
 
@@ -83,12 +82,8 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
         public static bool GetKeyDown(string name) { return GetKeyDown(ToKeyCode(name)); }
         public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
-        public static bool GetKeyUp(string name) { return GetKeyUp(ToKeyCode(name)); }
         public static bool GetMouseButton(int b) { return GetKey(KeyCode.Mouse0 + b); }
         public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }
-        public static bool GetMouseButtonUp(int b) { return GetKeyUp(KeyCode.Mouse0 + b); }
-        public static bool anyKey { get { return held.Count > 0; } }
-        public static bool anyKeyDown { get { return down.Count > 0; } }
 
         static KeyCode[] ButtonKeys(string name)
         {
@@ -107,7 +102,6 @@ namespace UnityEngine
         }
         public static bool GetButton(string name) { return ButtonKeys(name).Any(GetKey); }
         public static bool GetButtonDown(string name) { return ButtonKeys(name).Any(GetKeyDown); }
-        public static bool GetButtonUp(string name) { return ButtonKeys(name).Any(GetKeyUp); }
 
         public static float GetAxis(string name)
         {
@@ -121,6 +115,5 @@ namespace UnityEngine
                 default: return GetButton(name) ? 1 : 0;
             }
         }
-        public static float GetAxisRaw(string name) { return GetAxis(name); }
     }
 }

@@ -18,7 +18,6 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip c) { Engine.Log("Audio " + name + ": one shot " + (c ? c.name : "(no clip)") + (mute ? " (muted)" : "")); }
         public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
         public void Stop() { if (isPlaying) Engine.Log("Audio " + name + ": stop"); isPlaying = false; }
-        public void Pause() { isPlaying = false; }
     }
 
     public class AudioListener : Behaviour
@@ -33,8 +32,6 @@ namespace UnityEngine
         public string state;
         public void SetTrigger(string name) { Engine.Log("Animator " + this.name + ": trigger " + name); }
         public void SetFloat(string name, float value) { floats[name] = value; }
-        public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0f; }
-        public void SetBool(string name, bool value) { floats[name] = value ? 1 : 0; }
         public void Play(string stateName) { if (state != stateName) Engine.Log("Animator " + name + ": play " + stateName); state = stateName; }
         public void Stop() { state = null; Engine.Log("Animator " + name + ": stop"); }
     }
@@ -80,8 +77,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { props[name] = value; }
         public float GetFloat(string name) { object v; return props.TryGetValue(name, out v) ? (float)v : 0f; }
         public void SetColor(string name, Color value) { props[name] = value; if (name == "_Color") color = value; }
-        public Color GetColor(string name) { object v; return props.TryGetValue(name, out v) ? (Color)v : color; }
-        public bool HasProperty(string name) { return true; }
     }
 
     public class Renderer : Component
@@ -96,13 +91,8 @@ namespace UnityEngine
             set { instanced = value; sharedMaterial = value; }
         }
         public Material[] materials { get { return new[] { material }; } set { if (value != null && value.Length > 0) material = value[0]; } }
-        public Material[] sharedMaterials { get { return new[] { sharedMaterial }; } set { if (value != null && value.Length > 0) sharedMaterial = value[0]; } }
-        public bool isVisible { get { return enabledValue && gameObject.activeInHierarchy; } }
     }
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
-    public class LineRenderer : Renderer { }
-    public class TrailRenderer : Renderer { }
     public class MeshFilter : Component { public Mesh mesh, sharedMesh; }
 
     public class Mesh : Object
@@ -114,9 +104,6 @@ namespace UnityEngine
         public Vector2[] uv = new Vector2[0];
         public Vector2[] uv2 = new Vector2[0];
         public Color[] colors = new Color[0];
-        public int vertexCount { get { return vertices.Length; } }
-        public void RecalculateNormals() { }
-        public void RecalculateBounds() { }
         public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; normals = new Vector3[0]; tangents = new Vector4[0]; uv = new Vector2[0]; uv2 = new Vector2[0]; colors = new Color[0]; }
     }
 
@@ -126,8 +113,6 @@ namespace UnityEngine
     public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7, DefaultHDR = 9 }
 
     public class Texture : Object { public int width, height; }
-    public class Texture2D : Texture { }
-    public class Sprite : Object { }
 
     public class RenderTexture : Texture
     {
@@ -157,25 +142,21 @@ namespace UnityEngine
         public RenderingPath renderingPath = RenderingPath.UsePlayerSettings;
         public RenderingPath actualRenderingPath { get { return renderingPath == RenderingPath.UsePlayerSettings ? RenderingPath.Forward : renderingPath; } }
         internal RenderTexture renderTarget = new RenderTexture(Screen.width, Screen.height, 24);
-        public static Camera main { get { foreach (var c in Object.FindObjectsOfType<Camera>()) if (c.CompareTag("MainCamera") && c.enabled) return c; return null; } }
     }
 
     public static class Screen
     {
         public static int width = 1920, height = 1080;
         internal static int blits;
-        public static bool fullScreen = true;
     }
 
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
     public class GUIStyleState { public Color textColor = Color.black; }
     public class GUIStyle
     {
         public TextAnchor alignment;
         public int fontSize;
-        public FontStyle fontStyle;
         public GUIStyleState normal = new GUIStyleState();
     }
 

@@ -30,7 +30,6 @@ namespace UnityEngine
         {
             return min.x < b.max.x && max.x > b.min.x && min.y < b.max.y && max.y > b.min.y && min.z < b.max.z && max.z > b.min.z;
         }
-        public bool Contains(Vector3 p) { return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z; }
     }
 
     public class Collider : Component
@@ -69,7 +68,6 @@ namespace UnityEngine
         public int direction = 1;
         internal override Vector3 HalfSize { get { var v = Vector3.one * radius; v[direction] = Math.Max(radius, height / 2f); return v; } }
     }
-    public class MeshCollider : Collider { public bool convex; }
 
     public class CharacterController : Collider
     {
@@ -104,7 +102,6 @@ namespace UnityEngine
             collisionFlags = flags;
             return flags;
         }
-        public bool SimpleMove(Vector3 speed) { Move((speed + Physics.gravity) * Time.deltaTime); return isGrounded; }
     }
 
     public class ControllerColliderHit
@@ -162,21 +159,13 @@ namespace UnityEngine
             }
             Constrain();
         }
-        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
-        public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force)); }
-        public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.TransformDirection(force), mode); }
         public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForce(force, ForceMode.Force); }
         public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode) { AddForce(force, mode); }
-        public void AddTorque(Vector3 torque) { }
         public void AddExplosionForce(float force, Vector3 position, float radius)
         {
             var d = transform.position - position;
             if (d.magnitude <= radius) AddForce(d.normalized * force * (1f - d.magnitude / radius), ForceMode.Force);
         }
-        public void MovePosition(Vector3 position) { transform.position = position; }
-        public void MoveRotation(Quaternion rotation) { transform.rotation = rotation; }
-        public void Sleep() { velocity = Vector3.zero; }
-        public void WakeUp() { }
 
         void Constrain()
         {
@@ -219,12 +208,7 @@ namespace UnityEngine
         public Vector3 destination { get; set; }
         public Vector3 velocity { get; set; }
         public bool hasPath { get; private set; }
-        public float remainingDistance { get { var d = destination - transform.position; d.y = 0; return hasPath ? d.magnitude : 0f; } }
         public bool SetDestination(Vector3 target) { destination = target; hasPath = true; return true; }
-        public void Stop() { isStopped = true; }
-        public void Resume() { isStopped = false; }
-        public void ResetPath() { hasPath = false; }
-        public bool Warp(Vector3 position) { transform.position = position; return true; }
 
         internal void Step(float dt)
         {

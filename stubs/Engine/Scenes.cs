@@ -78,7 +78,6 @@ namespace UnityEngine.SceneManagement
                 if (g) Engine.DestroyNow(g, false);
             active = new Scene { handleValue = nextHandle++, index = index, nameValue = Path.GetFileNameWithoutExtension(files[index]) };
             Engine.Log("Loading scene " + active.name + " (" + index + ")");
-            Engine.SceneStarted();
             var roots = SceneFile.Load(files[index]);
             foreach (var g in roots) if (g && g.activeSelf) Engine.Activate(g);
             try { sceneLoaded?.Invoke(active, LoadSceneMode.Single); }
@@ -130,7 +129,7 @@ namespace UnityEngine.SceneManagement
                 var typeName = Str(c, "type");
                 var type = FindType(typeName);
                 if (type == null) throw new InvalidDataException("unknown component type " + typeName);
-                var comp = type == typeof(Transform) || type == typeof(RectTransform) ? tr : g.GetComponent(type) != null && type.GetCustomAttributes(typeof(DisallowMultipleComponent), true).Length > 0 ? g.GetComponent(type) : Engine.AddComponent(g, type, false);
+                var comp = type == typeof(Transform) || type == typeof(RectTransform) ? tr : Engine.AddComponent(g, type, false);
                 foreach (var prop in c.EnumerateObject())
                 {
                     if (prop.Name == "type") continue;

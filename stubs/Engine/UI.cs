@@ -34,7 +34,6 @@ namespace UnityEngine.Events
             });
         }
         protected void InvokePersistent(object arg) { foreach (var p in persistent.ToList()) p(arg); }
-        public int GetPersistentEventCount() { return persistent.Count; }
     }
 
     [Serializable]
@@ -43,7 +42,6 @@ namespace UnityEngine.Events
         List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
         public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke()
         {
             InvokePersistent(null);
@@ -128,9 +126,7 @@ namespace UnityEngine.UI
     }
 
     public class MaskableGraphic : Graphic { }
-    public class Image : MaskableGraphic { public Sprite sprite; public float fillAmount = 1f; }
-    public class RawImage : MaskableGraphic { public Texture texture; }
-    public class Text : MaskableGraphic { public string text = ""; }
+    public class Image : MaskableGraphic { }
 
     public class Selectable : MonoBehaviour { public bool interactable = true; }
 
@@ -143,10 +139,8 @@ namespace UnityEngine.UI
     public class InputField : Selectable
     {
         [Serializable] public class SubmitEvent : Events.UnityEvent<string> { }
-        [Serializable] public class OnChangeEvent : Events.UnityEvent<string> { }
         public string text = "";
         public SubmitEvent onEndEdit = new SubmitEvent();
-        public OnChangeEvent onValueChanged = new OnChangeEvent();
     }
 }
 
