@@ -176,4 +176,21 @@ public class CombatTests
         Assert.Contains("Instantiated Boom(Clone)", log);
         Assert.Equal(910, GameObject.Find("Player").GetComponent<PlayerHealth>().currentHealth);
     }
+
+    [Fact]
+    public void CageHangsOnItsJointUntilThePlayerWalksInThenFalls()
+    {
+        var game = Scene("""
+            { "name": "Cage", "position": [0,5,8], "components": [ { "type": "BoxCollider" }, { "type": "BoxCollider", "isTrigger": true, "size": [4,12,4] },
+              { "type": "Rigidbody" }, { "type": "CharacterJoint" }, { "type": "AudioSource" }, { "type": "cagebreak", "cageaudio": "Cage", "chainbreak": "chain", "scream": "scream" } ] }
+            """);
+        game.Play("wait 1");
+        var cage = GameObject.Find("Cage");
+        Assert.Equal(5f, cage.transform.position.y);
+        var log = game.Then("move Player 0 1 8\nwait 1.5");
+        Assert.Contains("Audio Cage: one shot chain", log);
+        Assert.Contains("Audio Cage: one shot scream", log);
+        Assert.Null(cage.GetComponent<CharacterJoint>());
+        Assert.Equal(0.5f, cage.transform.position.y, 3);
+    }
 }

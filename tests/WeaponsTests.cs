@@ -84,17 +84,43 @@ public class WeaponsTests
         Assert.Same(first, GameObject.Find("Spawner(Clone)").GetComponent<PooledObject>());
     }
 
-    [Fact]
-    public void J29_SimplifyAt30PercentKeepsEveryThirdTriangle()
+    // An exploding Rock whose ten triangles each lie at x = their index, with a simplifier when a percentage is given.
+    static string Rock(string percentage)
     {
-        new Game(@"{ ""objects"": [ { ""name"": ""S"", ""components"": [ { ""type"": ""MeshSimplifier"", ""FragmentPercentage"": 30 } ] } ] }").Play("frames 1");
-        var mesh = new Mesh { vertices = Enumerable.Range(0, 600).Select(i => new Vector3(i, 0, 0)).ToArray(), triangles = Enumerable.Range(0, 600).ToArray() };
-        var prep = MeshSimplifier.simplify(new MeshExploder.MeshExplosionPreparation { startMesh = mesh, totalFrontTriangles = 100,
-            triangleNormals = Enumerable.Range(0, 100).Select(i => new Vector3(i, 0, 0)).ToArray(), triangleCentroids = new Vector3[100] });
-        Assert.Equal(30, prep.totalFrontTriangles);
-        Assert.Equal(new[] { 0f, 3f, 87f }, new[] { 0, 1, 29 }.Select(i => prep.triangleNormals[i].x));
-        Assert.Equal(180, prep.startMesh.vertices.Length);
-        Assert.Equal(18f, prep.startMesh.vertices[6].x);
+        var vertices = string.Join(",", Enumerable.Range(0, 30).Select(i => "[" + i / 3 + ",0,0]"));
+        return (@"{ 'objects': [ { 'name': 'Rock', 'components': [ { 'type': 'MeshFilter', 'mesh': { 'vertices': [" + vertices + "], 'triangles': ["
+            + string.Join(",", Enumerable.Range(0, 30)) + "] } }, { 'type': 'MeshExploder' } ] }"
+            + (percentage == null ? "" : ", { 'name': 'S', 'components': [ { 'type': 'MeshSimplifier', 'FragmentPercentage': " + percentage + " } ] }")).Replace('\'', '"') + " ] }";
+    }
+
+    [Fact]
+    public void J29_ExplosionAt30PercentThrowsEveryThirdTriangle()
+    {
+        var log = new Game(Rock("30")).Play("frames 1\ncall Rock MeshExploder Explode\nshow Rock");
+        Assert.Contains("MeshExploder Rock: 3 fragments, mesh of 18 vertices", log);
+        var kept = log.Split('\n').Single(l => l.Contains("MeshExploder: explosionMesh"));
+        Assert.Contains("(3.0, 0.0, 0.0)", kept);
+        Assert.Contains("(6.0, 0.0, 0.0)", kept);
+        Assert.DoesNotContain("(1.0, 0.0, 0.0)", kept);
+    }
+
+    [Fact]
+    public void WithoutASimplifierEveryTriangleExplodes()
+    {
+        var log = new Game(Rock(null)).Play("frames 1\ncall Rock MeshExploder Explode");
+        Assert.Contains("MeshExploder Rock: 10 fragments, mesh of 60 vertices", log);
+    }
+
+    [Fact]
+    public void PoolManagerReusesItsObjectsInTurnAtTheGivenPlace()
+    {
+        var game = new Game(@"{ ""objects"": [ { ""name"": ""Pools"", ""components"": [ { ""type"": ""poolmanager"" } ] }, { ""name"": ""Bolt"" } ] }");
+        game.Play("frames 1\ncall Pools poolmanager CreatePool Bolt 2\ncall Pools poolmanager ReuseObject Bolt 1,2,3 0,0.6,0,0.8");
+        var first = GameObject.Find("Bolt(Clone)");
+        Assert.Equal(new Vector3(1, 2, 3), first.transform.position);
+        Assert.Equal(new Quaternion(0, 0.6f, 0, 0.8f), first.transform.rotation);
+        game.Then("call Pools poolmanager ReuseObject Bolt 0,0,5 0,0,0,1\ncall Pools poolmanager ReuseObject Bolt 0,0,9 0,0,0,1");
+        Assert.Equal(new Vector3(0, 0, 9), first.transform.position);
     }
 
     [Fact]

@@ -178,7 +178,8 @@ namespace UnityEngine
         internal void Step(float dt)
         {
             moved = Vector3.zero;
-            if (isKinematic) return;
+            var joint = GetComponent<Joint>();
+            if (isKinematic || (joint && joint.Holds(this))) return;
             if (useGravity) velocity += Physics.gravity * dt;
             if (drag > 0) velocity *= Math.Max(0f, 1f - drag * dt);
             Constrain();
@@ -198,6 +199,14 @@ namespace UnityEngine
     {
         public Rigidbody connectedBody;
         public float breakForce = float.PositiveInfinity, breakTorque = float.PositiveInfinity;
+
+        /// <summary>Holds its body in place while the body's weight is within breakForce; past it the joint breaks and is destroyed.</summary>
+        internal bool Holds(Rigidbody body)
+        {
+            if (!body.useGravity || body.mass * Physics.gravity.magnitude <= breakForce) { body.velocity = Vector3.zero; return true; }
+            Destroy(this);
+            return false;
+        }
     }
     public class CharacterJoint : Joint { }
 

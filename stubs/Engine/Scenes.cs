@@ -257,7 +257,7 @@ namespace UnityEngine.SceneManagement
                 if (c == null) throw new InvalidDataException(v.GetString() + " has no " + t.Name);
                 return c;
             }
-            if (typeof(Object).IsAssignableFrom(t))
+            if (typeof(Object).IsAssignableFrom(t) && v.ValueKind == JsonValueKind.String)
             {
                 var key = t.FullName + ":" + v.GetString();
                 Object asset;
