@@ -35,11 +35,13 @@ public class saveload : MonoBehaviour
     void OnEnable()
     {
         SceneManager.sceneLoaded += OnSceneloaded;
+        checkpoint.OnCheckPointActivated.AddListener(OnCheckPointActivated);
     }
 
     void OnDisable()
     {
         SceneManager.sceneLoaded -= OnSceneloaded;
+        checkpoint.OnCheckPointActivated.RemoveListener(OnCheckPointActivated);
     }
 
 
@@ -67,7 +69,6 @@ public class saveload : MonoBehaviour
         _inputManager = GameObject.FindGameObjectWithTag("Manager").GetComponent<InputManager>();
         _checkPointManager = GameObject.FindGameObjectWithTag("Manager").GetComponent<CheckPointsManager>();
         _currentRegionIndex = SceneManager.GetActiveScene().buildIndex;
-        checkpoint.OnCheckPointActivated.AddListener(OnCheckPointActivated);
         LoadFromFile();
     }
 
@@ -121,6 +122,11 @@ public class saveload : MonoBehaviour
         }
         else
         {
+            // A slot past the end leaves the skipped slots empty, so the save stays at its slot.
+            while (games.Count < identifier)
+            {
+                games.Add(null);
+            }
             games.Add(saveGame);
         }
         UpdateButtonsValues(currentRegionIndex);
@@ -137,6 +143,7 @@ public class saveload : MonoBehaviour
         }
 
         UpdateButtonsValues(regionIndex);
+        SaveToFile();
     }
 
     public void LoadGame(int identifier)
@@ -144,7 +151,7 @@ public class saveload : MonoBehaviour
         
         
         var games = SavedGames[_currentRegionIndex];
-        if (identifier >= games.Count)
+        if (identifier >= games.Count || games[identifier] == null)
         {
             return;
         }
@@ -246,7 +253,7 @@ public class saveload : MonoBehaviour
             
             var loadButton = LoadButtons[i];
             var saveButton = SaveButtons[i];
-            if (games.Count - 1 >= i)
+            if (games.Count - 1 >= i && games[i] != null)
             {
                 var savedGame = games[i];
                 var gameName = savedGame.Name;

@@ -64,11 +64,17 @@ public class SavesTests
     static GameObject Player() { return GameObject.Find("Player"); }
     static PlayerHealth Health() { return Player().GetComponent<PlayerHealth>(); }
     static string SaveFile(Game g) { return Path.Combine(g.Data, "saveGames.gd"); }
+    static int CheckPointListeners()
+    {
+        var listeners = typeof(UnityEngine.Events.UnityEvent<CheckPointInfo>).GetField("listeners", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        return ((IList)listeners.GetValue(checkpoint.OnCheckPointActivated)).Count;
+    }
 
     [Fact]
     public void J8_CheckpointAutosavesTheWeaponsAndLabelsTheSlot()
     {
         var game = NewGame();
+        int listeners = CheckPointListeners();
         game.Play("call Manager InputManager StartNewGame\nframes 3");
         PlayerShooting2.ammo2 = 40; PlayerShooting2.clip = 7;
         game.Then("move Player 0 1 20\nframes 3");
@@ -78,6 +84,8 @@ public class SavesTests
         Assert.Equal(new[] { "2:40:7:True", "3:0:0:False" }, autosave.Weapons.Select(w => w.Identifier + ":" + w.Ammo + ":" + w.Clip + ":" + w.IsEnabled));
         Assert.Equal(autosave.Name, Label("Menu/Load0"));
         Assert.True(System.IO.File.Exists(SaveFile(game)));
+        // Only the running scene's saveload autosaves, once a checkpoint.
+        Assert.Equal(listeners + 1, CheckPointListeners());
     }
 
     [Fact]
@@ -94,6 +102,11 @@ public class SavesTests
         Assert.Equal(2, saveload.SavedGames[0].Count);
         Assert.Equal("SAVE2", Label("Menu/Save2"));
         Assert.Equal("LOAD2", Label("Menu/Load2"));
+        // A save past the last one keeps its slot; the slots between stay empty.
+        game.Then("click Menu/Save4");
+        Assert.Equal("Save 4", saveload.SavedGames[0][4].SaveType);
+        Assert.Equal(saveload.SavedGames[0][4].Name, Label("Menu/Load4"));
+        Assert.Equal("LOAD3", Label("Menu/Load3"));
     }
 
     [Fact]
