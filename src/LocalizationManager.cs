@@ -61,8 +61,8 @@ public class LocalizationManager {
                 while (enumerator.MoveNext())
                 {
                     var kv = (KeyValuePair<string, JSONNode>)enumerator.Current;
-                    string val = kv.Value.ToString();
-                    _languageData[kv.Key] = val.Substring(1, val.Length-2);
+                    string val = kv.Value.Value;
+                    _languageData[kv.Key] = val;
                 }
             }
             

@@ -71,6 +71,14 @@ public class OptionsTests
         game.Play("frames 1");
         Assert.Equal("xx", PlayerPrefs.GetString("CurrentLanguage"));
         Assert.Equal("New Game", Player.Script.Object("Menu/NewGame/Text").GetComponent<TMPro.TextMeshProUGUI>().text);
+        // A language file's escaped characters and numbers come through as their text.
+        var file = Path.Combine(System.AppContext.BaseDirectory, "Resources", "Languages", "te.json");
+        File.WriteAllText(file, "{\"NEW GAME\": \"Say \\\"new\\\" \\\\ game\", \"VERSION 1.0\": 12}");
+        game.Then("call Manager InputManager ChangeLanguage te");
+        File.Delete(file);
+        Assert.Equal("Say \"new\" \\ game", Player.Script.Object("Menu/NewGame/Text").GetComponent<TMPro.TextMeshProUGUI>().text);
+        Assert.Equal("12", Player.Script.Object("Menu/Version").GetComponent<TMPro.TextMeshProUGUI>().text);
+        game.Then("call Manager InputManager ChangeLanguage en");
     }
 
     [Fact]
