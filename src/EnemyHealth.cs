@@ -346,7 +346,7 @@ public class EnemyHealth : MonoBehaviour
 
                     if (rockets != null)
                     {
-                        Destroy(rockets, 3.0f);
+                        Destroy(rockets.gameObject, 3.0f);
                     }
                 }
             }

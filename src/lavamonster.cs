@@ -9,6 +9,7 @@ public class lavamonster : MonoBehaviour {
 	void Update(){
 		if (eh.currentHealth <= 0) {
 			StartCoroutine (crumbs ());
+			enabled = false;
 		}
 	}
 	/// <summary>

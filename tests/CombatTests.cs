@@ -175,6 +175,21 @@ public class CombatTests
         log = game.Then("wait 0.5");
         Assert.Contains("Instantiated Boom(Clone)", log);
         Assert.Equal(910, GameObject.Find("Player").GetComponent<PlayerHealth>().currentHealth);
+        // A rocket that misses is gone three seconds after its shot; out of range the bird stops firing.
+        game.Then("move Player 20 1 0\nwait 0.5\nmove Player 0 1 40\nwait 3.5");
+        Assert.Null(GameObject.Find("Rocket(Clone)"));
+    }
+
+    [Fact]
+    public void LavaMonsterCrumblesOnceWhenItsHealthIsGone()
+    {
+        var game = Scene("""
+            { "name": "Boss", "position": [0,0,20], {{E}} { "type": "EnemyHealth", "currentHealth": 0, "enemy": "Boss" } ] },
+            { "name": "Lava", "position": [0,0,25], "components": [ { "type": "lavamonster", "Enemy": "Boss", "eh": "Boss", "crumble": "Crumble" } ] }
+            """.Replace("{{E}}", Enemy), """{ "name": "Crumble" }""");
+        var log = game.Play("wait 2");
+        Assert.Null(GameObject.Find("Boss"));
+        Assert.Equal(1, Count(log, "Instantiated Crumble(Clone)"));
     }
 
     [Fact]
