@@ -149,12 +149,14 @@ public class PlayerShooting2 : MonoBehaviour
 
             }
         }
-        else if (ps2left != null)
+        else
         {
             anim.SetTrigger("Fire2");
-            ps2left.Stop();
-            ps2left.Play();
-
+            if (ps2left != null)
+            {
+                ps2left.Stop();
+                ps2left.Play();
+            }
         }
         shot = !shot;
 

@@ -13,7 +13,7 @@ public class steampipe : MonoBehaviour
             {
                 GameObject t = Instantiate(steamprefab, other.gameObject.transform.position, Quaternion.identity);
                 t.transform.SetParent(this.gameObject.transform);
-                t.transform.localPosition = Vector3.zero + transform.up * -0.1f;
+                t.transform.localPosition = Vector3.zero + Vector3.up * -0.1f;
                 Destroy(t, 6f);
 
             }

@@ -13,7 +13,7 @@ public class steamsink : MonoBehaviour
             {
                 GameObject t = Instantiate(steamprefab, other.gameObject.transform.position, Quaternion.identity);
                 t.transform.SetParent(this.gameObject.transform);
-                t.transform.localPosition = Vector3.zero + transform.up * -0.025f;
+                t.transform.localPosition = Vector3.zero + Vector3.up * -0.025f;
                 Destroy(t, 10f);
             }
 
@@ -25,7 +25,7 @@ public class steamsink : MonoBehaviour
             {
                 GameObject t = Instantiate(steamprefab, other.gameObject.transform.position, Quaternion.identity);
                 t.transform.SetParent(this.gameObject.transform);
-                t.transform.localPosition = Vector3.zero + transform.up * -0.025f;
+                t.transform.localPosition = Vector3.zero + Vector3.up * -0.025f;
                 Destroy(t, 10f);
             }
 

@@ -57,7 +57,7 @@ public class weaponswap : MonoBehaviour {
 		isDynamitThrowing = false;
 		// Forces the next Update to re-show the stored weapon after a disable and re-enable.
 		weaponswitching = true;
-		if (currentweapon == 4) {
+		if (currentweapon == 3) {
 			currentweapon = previousWeapon;
 		}
     }
