@@ -43,7 +43,7 @@ namespace SimpleJSON {
         public override void Serialize(BinaryWriter aWriter) {
             // Byte 5 marks a null node in the binary format, and the reader must use the same
             // value.
-            aWriter.Write((byte)5);
+            aWriter.Write((byte)JSONNodeType.NullValue);
         }
 
         internal override void WriteToStringBuilder(StringBuilder aSB, int aIndent, int aIndentInc, JSONTextMode aMode) {
