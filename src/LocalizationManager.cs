@@ -61,8 +61,7 @@ public class LocalizationManager {
                 while (enumerator.MoveNext())
                 {
                     var kv = (KeyValuePair<string, JSONNode>)enumerator.Current;
-                    string val = kv.Value.Value;
-                    _languageData[kv.Key] = val;
+                    _languageData[kv.Key] = kv.Value.Value;
                 }
             }
             
