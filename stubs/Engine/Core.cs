@@ -53,8 +53,6 @@ namespace UnityEngine
         public static Object[] FindObjectsOfType(Type type) { return Engine.FindObjectsOfType(type).ToArray(); }
     }
 
-
-
     public sealed class GameObject : Object
     {
         internal List<Component> components = new List<Component>();
